@@ -99,6 +99,68 @@ namespace Geometry
   }
 
   /// <summary>
+  /// A mutable 3D vector with public fields, following VECTOR2: division by zero and normalising
+  /// a zero vector return the same object.
+  /// </summary>
+  public class VECTOR3
+  {
+    public double x;
+    public double y;
+    public double z;
+
+    public VECTOR3(double x, double y, double z)
+    {
+      this.x = x;
+      this.y = y;
+      this.z = z;
+    }
+
+    public static VECTOR3 operator +(VECTOR3 a, VECTOR3 b)
+    {
+      return new VECTOR3(a.x + b.x, a.y + b.y, a.z + b.z);
+    }
+    public static VECTOR3 operator -(VECTOR3 a, VECTOR3 b)
+    {
+      return new VECTOR3(a.x - b.x, a.y - b.y, a.z - b.z);
+    }
+    public static VECTOR3 operator *(VECTOR3 a, double b)
+    {
+      return new VECTOR3(a.x * b, a.y * b, a.z * b);
+    }
+    public static VECTOR3 operator /(VECTOR3 a, double b)
+    {
+      if (b != 0)
+        return new VECTOR3(a.x / b, a.y / b, a.z / b);
+      return a;
+    }
+
+    //ベクトルの長さを計算
+    public double Length()
+    {
+      return Math.Sqrt(x * x + y * y + z * z);
+    }
+
+    //ベクトルを正規化する
+    public VECTOR3 Normalize()
+    {
+      double l = Length();
+      if (l != 0)
+        return this / l;
+      return this;
+    }
+    public static VECTOR3 NormalizeVector(VECTOR3 v)
+    {
+      return v.Normalize();
+    }
+
+    //ベクトルの外積
+    public static VECTOR3 Vec3Cross(VECTOR3 a, VECTOR3 b)
+    {
+      return new VECTOR3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+    }
+  }
+
+  /// <summary>
   /// A line segment between two points, stored by reference and not copied.
   /// </summary>
   public class LINE3
