@@ -166,6 +166,7 @@ namespace fentania
 				int size = unique.Count;
 				this.fmatrix = new int[size,size];
 				InitFuncMatrix( ref fmatrix );
+				this.CreateUniqueIndex();
 			}
 			return 0;
 		}
