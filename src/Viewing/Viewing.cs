@@ -148,14 +148,14 @@ namespace Viewing
 		}
 
 		/// <summary>
-		/// Holds one saved window only; a second push overwrites the first.
+		/// Holds one saved window only, as copies; a second push overwrites the first.
 		/// </summary>
 		public void PushWindow()
 		{
 			screenBak=screen;
-			vminBak=vmin;
-			vmaxBak=vmax;
-			vcenterBak=vcenter;
+			vminBak=new VECTOR2(vmin.x,vmin.y);
+			vmaxBak=new VECTOR2(vmax.x,vmax.y);
+			vcenterBak=new VECTOR2(vcenter.x,vcenter.y);
 		}
 
 		public void PopWindow()
@@ -522,8 +522,8 @@ namespace Viewing
 			x2=dmax.x;
 			y2=dmax.y;
 			center=(dmin+dmax)*0.5;
-			pmin=new VECTOR3(dmin.x,dmin.y,dmin.z);
-			pmax=new VECTOR3(dmax.x,dmax.y,dmax.z);
+			pmin=new VECTOR3(System.Single.MaxValue,System.Single.MaxValue,System.Single.MaxValue);
+			pmax=new VECTOR3(System.Single.MinValue,System.Single.MinValue,System.Single.MinValue);
 			
 			p0=new VECTOR3(x1,y1,z);
 			TransCoord(p0, out p1);
