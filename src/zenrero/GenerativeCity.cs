@@ -183,6 +183,10 @@ namespace zenrero
                 EDGE e = roads[ i ];
                 if( e.inode == ib || e.jnode == ib ) {
                     roads.RemoveAt( i );
+                } else {
+                    // The junctions after the removed one have moved down by one.
+                    if( e.inode > ib ) e.inode--;
+                    if( e.jnode > ib ) e.jnode--;
                 }
             }
 
@@ -519,6 +523,7 @@ namespace zenrero
         {
             ee = new EDGE();
             if( reader.IsStartElement( "Road" ) ) {
+                ee.status = Convert.ToInt32( reader.GetAttribute( "status" ) );
                 while( reader.Read() ) {
                     if( reader.IsStartElement( "inode" ) ) {
                         ee.inode = Convert.ToInt32( reader.ReadElementString( "inode" ) );
