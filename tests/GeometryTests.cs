@@ -65,6 +65,10 @@ namespace Tests
 			double angle;
 			Assert.Equal( 8, General.StringToAngle( "12:30:36", out angle ) );
 			Near( 12.51, angle );
+			General.StringToAngle( "-12:30:36", out angle );
+			Near( -12.51, angle );
+			General.StringToAngle( "-0:30", out angle );
+			Near( -0.5, angle );
 			Assert.Equal( 0, General.StringToAngle( "", out angle ) );
 			Assert.Equal( 0, angle );
 		}

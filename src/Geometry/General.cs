@@ -35,6 +35,7 @@ namespace Geometry
 				char[] delimiterChars = { ' ', ',', '.', ':', '\t' };
 				string[] words = text.Split(delimiterChars);
 				int i=0;
+				double sign=text[0]=='-' ? -1 : 1;
 
 				foreach(string r in words)
 				{
@@ -51,7 +52,7 @@ namespace Geometry
 							a=a*60;
 						}
 
-						angle+=Convert.ToInt32(r)/a;
+						angle+=sign*Convert.ToInt32(r)/a;
 					}
 					i++;
 				}
