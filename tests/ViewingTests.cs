@@ -52,7 +52,7 @@ namespace Tests
 			view.SetViewParameter();
 			VECTOR3 p = new VECTOR3( 3, 5, 7 );
 			foreach( Projection proj in new[] { Projection.VIEW3D_PLAN, Projection.VIEW3D_ELEV_E, Projection.VIEW3D_ELEV_S,
-				Projection.VIEW3D_ELEV_W, Projection.VIEW3D_ELEV_N, Projection.VIEW3D_AXON } ) {
+				Projection.VIEW3D_ELEV_W, Projection.VIEW3D_ELEV_N, Projection.VIEW3D_AXON, Projection.VIEW3D_PERS } ) {
 				view.projection = proj;
 				VECTOR3 v, w;
 				view.TransCoord( p, out v );
@@ -96,6 +96,10 @@ namespace Tests
 			view.RotateViewPoint( 2, 45, 45 );
 			Assert.Equal( 50, view.tp.z, 6 );
 			Assert.Equal( new[] { 0.0, 100.0, 0.0 }, new[] { view.ep.x, view.ep.y, view.ep.z }, new Close() );
+			view.ep = new VECTOR3( 0, 0, 10 );
+			view.tp = new VECTOR3( 0, 0, 0 );
+			view.RotateViewPoint( 1, 0, 10 );
+			Assert.Equal( new[] { 0.0, 1.74, 0.15 }, new[] { view.tp.x, view.tp.y, view.tp.z }, new Close() );
 		}
 
 		[Fact]
@@ -154,6 +158,9 @@ namespace Tests
 			view.PopWindow();
 			Window( view, -16.67, 0, 116.67, 100 );
 			Assert.Equal( new Point( 400, 300 ), view.VSConv( 50, 50 ) );
+			view.ViewZoomup();
+			view.PopWindow();
+			Window( view, -16.67, 0, 116.67, 100 );
 		}
 	}
 }

@@ -161,9 +161,9 @@ namespace Viewing
 		public void PopWindow()
 		{
 			screen=screenBak;
-			vmin=vminBak;
-			vmax=vmaxBak;
-			vcenter=vcenterBak;
+			vmin=new VECTOR2(vminBak.x,vminBak.y);
+			vmax=new VECTOR2(vmaxBak.x,vmaxBak.y);
+			vcenter=new VECTOR2(vcenterBak.x,vcenterBak.y);
 			// Recomputes vsp and svp, which are not saved by PushWindow.
 			SetWindow(vmin.x,vmin.y,vmax.x,vmax.y,false);
 		}
@@ -311,8 +311,16 @@ namespace Viewing
                 double d = Math.Sqrt(po.x * po.x + po.y * po.y);
                 if (d < 0.000001)
                 {
-                    pitch = 90;
-                    heading = 270;
+                    if (po.z < 0)
+                    {
+                        pitch = -90;
+                        heading = 90;
+                    }
+                    else
+                    {
+                        pitch = 90;
+                        heading = 270;
+                    }
                 }
                 else
                 {
@@ -451,8 +459,8 @@ namespace Viewing
 		}
 
 		/// <summary>
-		/// Maps view coordinates back to world using the e, f, g coefficients. Perspective adds ep
-		/// back.
+		/// Maps view coordinates back to world using the e, f, g coefficients. Perspective undoes
+		/// the ab, ac and zratio scaling first, then adds ep back.
 		/// </summary>
 		public int RevTrans(double x, double y, double z, out double xx, out double yy, out double zz)
 		{
@@ -498,6 +506,9 @@ namespace Viewing
 					break;
 				case ViewProjection.VIEW3D_PERS:
 				default:
+					x = x / (ab * zratio);
+					y = y / (ac * zratio);
+					z = z / zratio;
 					xx = e1 * x - e2 * y + e3 * z + ep.x;
 					yy = -f1 * x + f2 * y + f3 * z + ep.y;
 					zz = g1 * x + g2 * y + g3 * z + ep.z;
