@@ -9,10 +9,11 @@ namespace Tests
 		[Fact]
 		public void ColorFromText()
 		{
-			Assert.Equal( 0x000080, GeneralColor.GetColorBGR( "NaVy" ).ToArgb() );
-			Assert.Equal( 0xff0000, GeneralColor.GetColorBGR( "赤" ).ToArgb() );
+			Assert.Equal( Color.Navy.ToArgb(), GeneralColor.GetColorBGR( "NaVy" ).ToArgb() );
+			Assert.Equal( Color.Red.ToArgb(), GeneralColor.GetColorBGR( "赤" ).ToArgb() );
 			Color hex = GeneralColor.GetColorBGR( "#1E90FF" );
-			Assert.Equal( new[] { 0, 0x1e, 0x90, 0xff }, new int[] { hex.A, hex.R, hex.G, hex.B } );
+			Assert.Equal( new[] { 255, 0x1e, 0x90, 0xff }, new int[] { hex.A, hex.R, hex.G, hex.B } );
+			Assert.Equal( 0x80, GeneralColor.GetColorBGR( "#80ff0000" ).A );
 			Assert.Equal( Color.Black.ToArgb(), GeneralColor.GetColorBGR( "no such colour" ).ToArgb() );
 		}
 

@@ -102,6 +102,12 @@ namespace Tests
 				demand.fcity[func.x,func.y] = func.icol;
 			}
 			Assert.True( demand.evalue > 0 && !double.IsInfinity( demand.evalue ) );
+			demand.InitialPlacement( 2 );
+			int taken = 0;
+			foreach( int c in demand.fcity ) {
+				if ( c > 0 ) taken++;
+			}
+			Assert.Equal( demand.fobjects.Count, taken );
 		}
 
 		[Fact]

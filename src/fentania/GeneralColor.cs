@@ -27,326 +27,326 @@ namespace fentania
         // Replaces "#" with "0x", which Convert.ToInt32 with base 16 accepts as a prefix;
         // "#ff00ff" becomes "0xff00ff" = 16711935.
         szColor = "0x" + szColor.Substring(1, szColor.Length - 1);
-        // FromArgb(int) takes the top byte as alpha, so a six-digit code gives alpha 0 (fully
-        // transparent), while eight digits such as "#80ff0000" set alpha 0x80. Non-hex text throws
+        // FromArgb(int) takes the top byte as alpha, so a code of up to six digits is made opaque,
+        // while eight digits such as "#80ff0000" set alpha 0x80. Non-hex text throws
         // FormatException and more than eight digits throw OverflowException.
-        return Color.FromArgb(Convert.ToInt32(szColor, 16));
+        Color c = Color.FromArgb(Convert.ToInt32(szColor, 16));
+        return szColor.Length > 8 ? c : Color.FromArgb(255, c);
       }
 
       //日本語
       if (szColor == "黒")
-        return Color.FromArgb(0);
+        return Color.FromArgb(255, Color.FromArgb(0));
       // Japanese single-character names map to the same ten RGB values as palette indices 0 to 9
-      // in GetColorValue. Like the English names below, they are passed to FromArgb with alpha 0.
+      // in GetColorValue. Like the English names below, they are made opaque with alpha 255.
       if (szColor == "灰")
-        return Color.FromArgb(0x808080);
+        return Color.FromArgb(255, Color.FromArgb(0x808080));
       if (szColor == "銀")
-        return Color.FromArgb(0xc0c0c0);
+        return Color.FromArgb(255, Color.FromArgb(0xc0c0c0));
       if (szColor == "白")
-        return Color.FromArgb(0xffffff);
+        return Color.FromArgb(255, Color.FromArgb(0xffffff));
       if (szColor == "赤")
-        return Color.FromArgb(0xff0000);
+        return Color.FromArgb(255, Color.FromArgb(0xff0000));
       if (szColor == "黄")
-        return Color.FromArgb(0xffff00);
+        return Color.FromArgb(255, Color.FromArgb(0xffff00));
       if (szColor == "緑")
-        return Color.FromArgb(0x00ff00);
+        return Color.FromArgb(255, Color.FromArgb(0x00ff00));
       if (szColor == "水")
-        return Color.FromArgb(0x00ffff);
+        return Color.FromArgb(255, Color.FromArgb(0x00ffff));
       if (szColor == "青")
-        return Color.FromArgb(0x0000ff);
+        return Color.FromArgb(255, Color.FromArgb(0x0000ff));
       if (szColor == "紫")
-        return Color.FromArgb(0xff00ff);
+        return Color.FromArgb(255, Color.FromArgb(0xff00ff));
 
       //英語
       if (szColor == "black")
-        return Color.FromArgb(0x000000);
+        return Color.FromArgb(255, Color.FromArgb(0x000000));
       // English names are compared after ToLower, so "Navy" and "NAVY" match too, but spaces or
       // hyphens inside a name never match.
       if (szColor == "navy")
-        return Color.FromArgb(0x000080);
+        return Color.FromArgb(255, Color.FromArgb(0x000080));
       if (szColor == "darkblue")
-        return Color.FromArgb(0x00008b);    //darkblue
+        return Color.FromArgb(255, Color.FromArgb(0x00008b));    //darkblue
       if (szColor == "mediumblue")
-        return Color.FromArgb(0x0000cd);
+        return Color.FromArgb(255, Color.FromArgb(0x0000cd));
       if (szColor == "blue")
-        return Color.FromArgb(0x0000ff);
+        return Color.FromArgb(255, Color.FromArgb(0x0000ff));
       if (szColor == "darkgreen")
-        return Color.FromArgb(0x006400);
+        return Color.FromArgb(255, Color.FromArgb(0x006400));
       if (szColor == "green")
-        return Color.FromArgb(0x008000);
+        return Color.FromArgb(255, Color.FromArgb(0x008000));
       if (szColor == "teal")
-        return Color.FromArgb(0x008080);
+        return Color.FromArgb(255, Color.FromArgb(0x008080));
       if (szColor == "darkcyan")
-        return Color.FromArgb(0x008b8b);
+        return Color.FromArgb(255, Color.FromArgb(0x008b8b));
       if (szColor == "deepskyblue")
-        return Color.FromArgb(0x00bfff);
+        return Color.FromArgb(255, Color.FromArgb(0x00bfff));
       if (szColor == "darkturquoise")
-        return Color.FromArgb(0x00ced1);
+        return Color.FromArgb(255, Color.FromArgb(0x00ced1));
       if (szColor == "mediumspringgreen")
-        return Color.FromArgb(0x00fa9a);
+        return Color.FromArgb(255, Color.FromArgb(0x00fa9a));
       if (szColor == "lime")
-        return Color.FromArgb(0x00ff00);
+        return Color.FromArgb(255, Color.FromArgb(0x00ff00));
       if (szColor == "springgreen")
-        return Color.FromArgb(0x00ff7f);
+        return Color.FromArgb(255, Color.FromArgb(0x00ff7f));
       if (szColor == "aqua")
-        return Color.FromArgb(0x00ffff);
+        return Color.FromArgb(255, Color.FromArgb(0x00ffff));
       // Some names share a value (aqua/cyan, fuchsia/magenta, lime, gray), so converting a colour
       // back to a name or index cannot tell them apart.
       if (szColor == "cyan")
-        return Color.FromArgb(0x00ffff);
+        return Color.FromArgb(255, Color.FromArgb(0x00ffff));
       if (szColor == "midnightblue")
-        return Color.FromArgb(0x191970);
+        return Color.FromArgb(255, Color.FromArgb(0x191970));
       if (szColor == "dodgerblue")
-        return Color.FromArgb(0x1e90ff);
+        return Color.FromArgb(255, Color.FromArgb(0x1e90ff));
       if (szColor == "lightseagreen")
-        return Color.FromArgb(0x20b2aa);
+        return Color.FromArgb(255, Color.FromArgb(0x20b2aa));
       if (szColor == "forestgreen")
-        return Color.FromArgb(0x228b22);
+        return Color.FromArgb(255, Color.FromArgb(0x228b22));
       if (szColor == "seagreen")
-        return Color.FromArgb(0x2e8b57);
+        return Color.FromArgb(255, Color.FromArgb(0x2e8b57));
       if (szColor == "darkslategray")
-        return Color.FromArgb(0x2f4f4f);
+        return Color.FromArgb(255, Color.FromArgb(0x2f4f4f));
       if (szColor == "limegreen")
-        return Color.FromArgb(0x32cd32);
+        return Color.FromArgb(255, Color.FromArgb(0x32cd32));
       if (szColor == "mediumseagreen")
-        return Color.FromArgb(0x3cb371);
+        return Color.FromArgb(255, Color.FromArgb(0x3cb371));
       if (szColor == "turquoise")
-        return Color.FromArgb(0x40e0d0);
+        return Color.FromArgb(255, Color.FromArgb(0x40e0d0));
       if (szColor == "royalblue")
-        return Color.FromArgb(0x4169e1);
+        return Color.FromArgb(255, Color.FromArgb(0x4169e1));
       if (szColor == "steelblue")
-        return Color.FromArgb(0x4682b4);
+        return Color.FromArgb(255, Color.FromArgb(0x4682b4));
       if (szColor == "darkslateblue")
-        return Color.FromArgb(0x483d8b);
+        return Color.FromArgb(255, Color.FromArgb(0x483d8b));
       if (szColor == "mediumturquoise")
-        return Color.FromArgb(0x48d1cc);
+        return Color.FromArgb(255, Color.FromArgb(0x48d1cc));
       if (szColor == "indigo")
-        return Color.FromArgb(0x4b0082);
+        return Color.FromArgb(255, Color.FromArgb(0x4b0082));
       if (szColor == "darkolivegreen")
-        return Color.FromArgb(0x556b2f);
+        return Color.FromArgb(255, Color.FromArgb(0x556b2f));
       if (szColor == "cadetblue")
-        return Color.FromArgb(0x5f9ea0);
+        return Color.FromArgb(255, Color.FromArgb(0x5f9ea0));
       if (szColor == "cornflowerblue")
-        return Color.FromArgb(0x6495ed);
+        return Color.FromArgb(255, Color.FromArgb(0x6495ed));
       if (szColor == "mediumaquamarine")
-        return Color.FromArgb(0x66cdaa);
+        return Color.FromArgb(255, Color.FromArgb(0x66cdaa));
       if (szColor == "dimgray")
-        return Color.FromArgb(0x696969);
+        return Color.FromArgb(255, Color.FromArgb(0x696969));
       if (szColor == "slateblue")
-        return Color.FromArgb(0x6a5acd);
+        return Color.FromArgb(255, Color.FromArgb(0x6a5acd));
       if (szColor == "olivedrab")
-        return Color.FromArgb(0x6b8e23);
+        return Color.FromArgb(255, Color.FromArgb(0x6b8e23));
       if (szColor == "slategray")
-        return Color.FromArgb(0x708090);
+        return Color.FromArgb(255, Color.FromArgb(0x708090));
       if (szColor == "lightslategray")
-        return Color.FromArgb(0x778899);
+        return Color.FromArgb(255, Color.FromArgb(0x778899));
       if (szColor == "mediumslateblue")
-        return Color.FromArgb(0x7b68ee);
+        return Color.FromArgb(255, Color.FromArgb(0x7b68ee));
       if (szColor == "lawngreen")
-        return Color.FromArgb(0x7cfc00);
+        return Color.FromArgb(255, Color.FromArgb(0x7cfc00));
       if (szColor == "chartreuse")
-        return Color.FromArgb(0x7fff00);
+        return Color.FromArgb(255, Color.FromArgb(0x7fff00));
       if (szColor == "aquamarine")
-        return Color.FromArgb(0x7fffd4);
+        return Color.FromArgb(255, Color.FromArgb(0x7fffd4));
       if (szColor == "maroon")
-        return Color.FromArgb(0x800000);
+        return Color.FromArgb(255, Color.FromArgb(0x800000));
       if (szColor == "purple")
-        return Color.FromArgb(0x800080);
+        return Color.FromArgb(255, Color.FromArgb(0x800080));
       if (szColor == "olive")
-        return Color.FromArgb(0x808000);
+        return Color.FromArgb(255, Color.FromArgb(0x808000));
       if (szColor == "gray")
-        return Color.FromArgb(0x808080);
+        return Color.FromArgb(255, Color.FromArgb(0x808080));
       if (szColor == "skyblue")
-        return Color.FromArgb(0x87ceeb);
+        return Color.FromArgb(255, Color.FromArgb(0x87ceeb));
       if (szColor == "lightskyblue")
-        return Color.FromArgb(0x87cefa);
+        return Color.FromArgb(255, Color.FromArgb(0x87cefa));
       if (szColor == "blueviolet")
-        return Color.FromArgb(0x8a2be2);
+        return Color.FromArgb(255, Color.FromArgb(0x8a2be2));
       if (szColor == "darkred")
-        return Color.FromArgb(0x8b0000);
+        return Color.FromArgb(255, Color.FromArgb(0x8b0000));
       if (szColor == "darkmagenta")
-        return Color.FromArgb(0x8b008b);
+        return Color.FromArgb(255, Color.FromArgb(0x8b008b));
       if (szColor == "saddlebrown")
-        return Color.FromArgb(0x8b4513);
+        return Color.FromArgb(255, Color.FromArgb(0x8b4513));
       if (szColor == "darkseagreen")
-        return Color.FromArgb(0x8fbc8f);
+        return Color.FromArgb(255, Color.FromArgb(0x8fbc8f));
       if (szColor == "lightgreen")
-        return Color.FromArgb(0x90ee90);
+        return Color.FromArgb(255, Color.FromArgb(0x90ee90));
       if (szColor == "mediumpurple")
-        return Color.FromArgb(0x9370db);
+        return Color.FromArgb(255, Color.FromArgb(0x9370db));
       if (szColor == "darkviolet")
-        return Color.FromArgb(0x9400d3);
+        return Color.FromArgb(255, Color.FromArgb(0x9400d3));
       if (szColor == "palegreen")
-        return Color.FromArgb(0x98fb98);
+        return Color.FromArgb(255, Color.FromArgb(0x98fb98));
       if (szColor == "darkorchid")
-        return Color.FromArgb(0x9932cc);
+        return Color.FromArgb(255, Color.FromArgb(0x9932cc));
       if (szColor == "yellowgreen")
-        return Color.FromArgb(0x9acd32);
+        return Color.FromArgb(255, Color.FromArgb(0x9acd32));
       if (szColor == "sienna")
-        return Color.FromArgb(0xa0522d);
+        return Color.FromArgb(255, Color.FromArgb(0xa0522d));
       if (szColor == "brown")
-        return Color.FromArgb(0xa52a2a);
+        return Color.FromArgb(255, Color.FromArgb(0xa52a2a));
       if (szColor == "darkgray")
-        return Color.FromArgb(0xa9a9a9);
+        return Color.FromArgb(255, Color.FromArgb(0xa9a9a9));
       if (szColor == "lightblue")
-        return Color.FromArgb(0xadd8e6);
+        return Color.FromArgb(255, Color.FromArgb(0xadd8e6));
       if (szColor == "greenyellow")
-        return Color.FromArgb(0xadff2f);
+        return Color.FromArgb(255, Color.FromArgb(0xadff2f));
       if (szColor == "paleturquoise")
-        return Color.FromArgb(0xafeeee);
+        return Color.FromArgb(255, Color.FromArgb(0xafeeee));
       if (szColor == "lightsteelblue")
-        return Color.FromArgb(0xb0c4de);
+        return Color.FromArgb(255, Color.FromArgb(0xb0c4de));
       if (szColor == "powderblue")
-        return Color.FromArgb(0xb0e0e6);
+        return Color.FromArgb(255, Color.FromArgb(0xb0e0e6));
       if (szColor == "firebrick")
-        return Color.FromArgb(0xb22222);
+        return Color.FromArgb(255, Color.FromArgb(0xb22222));
       if (szColor == "darkgoldenrod")
-        return Color.FromArgb(0xb8860b);
+        return Color.FromArgb(255, Color.FromArgb(0xb8860b));
       if (szColor == "mediumorchid")
-        return Color.FromArgb(0xba55d3);
+        return Color.FromArgb(255, Color.FromArgb(0xba55d3));
       if (szColor == "rosybrown")
-        return Color.FromArgb(0xbc8f8f);
+        return Color.FromArgb(255, Color.FromArgb(0xbc8f8f));
       if (szColor == "darkkhaki")
-        return Color.FromArgb(0xbdb76b);
+        return Color.FromArgb(255, Color.FromArgb(0xbdb76b));
       if (szColor == "silver")
-        return Color.FromArgb(0xc0c0c0);
+        return Color.FromArgb(255, Color.FromArgb(0xc0c0c0));
       if (szColor == "mediumvioletred")
-        return Color.FromArgb(0xc71585);
+        return Color.FromArgb(255, Color.FromArgb(0xc71585));
       if (szColor == "indianred")
-        return Color.FromArgb(0xcd5c5c);
+        return Color.FromArgb(255, Color.FromArgb(0xcd5c5c));
       if (szColor == "peru")
-        return Color.FromArgb(0xcd853f);
+        return Color.FromArgb(255, Color.FromArgb(0xcd853f));
       if (szColor == "chocolate")
-        return Color.FromArgb(0xd2691e);
+        return Color.FromArgb(255, Color.FromArgb(0xd2691e));
       if (szColor == "tan")
-        return Color.FromArgb(0xd2b48c);
+        return Color.FromArgb(255, Color.FromArgb(0xd2b48c));
       // Only the spelling "lightgrey" is recognised here, while "gray" is used for the other grey
       // names.
       if (szColor == "lightgrey")
-        return Color.FromArgb(0xd3d3d3);
+        return Color.FromArgb(255, Color.FromArgb(0xd3d3d3));
       if (szColor == "thistle")
-        return Color.FromArgb(0xd8bfd8);
+        return Color.FromArgb(255, Color.FromArgb(0xd8bfd8));
       if (szColor == "orchid")
-        return Color.FromArgb(0xda70d6);
+        return Color.FromArgb(255, Color.FromArgb(0xda70d6));
       if (szColor == "goldenrod")
-        return Color.FromArgb(0xdaa520);
+        return Color.FromArgb(255, Color.FromArgb(0xdaa520));
       if (szColor == "palevioletred")
-        return Color.FromArgb(0xdb7093);
+        return Color.FromArgb(255, Color.FromArgb(0xdb7093));
       if (szColor == "crimson")
-        return Color.FromArgb(0xdc143c);
+        return Color.FromArgb(255, Color.FromArgb(0xdc143c));
       if (szColor == "gainsboro")
-        return Color.FromArgb(0xdcdcdc);
+        return Color.FromArgb(255, Color.FromArgb(0xdcdcdc));
       if (szColor == "plum")
-        return Color.FromArgb(0xdda0dd);
+        return Color.FromArgb(255, Color.FromArgb(0xdda0dd));
       if (szColor == "burlywood")
-        return Color.FromArgb(0xdeb887);
+        return Color.FromArgb(255, Color.FromArgb(0xdeb887));
       if (szColor == "lightcyan")
-        return Color.FromArgb(0xe0ffff);
+        return Color.FromArgb(255, Color.FromArgb(0xe0ffff));
       if (szColor == "lavender")
-        return Color.FromArgb(0xe6e6fa);
+        return Color.FromArgb(255, Color.FromArgb(0xe6e6fa));
       if (szColor == "darksalmon")
-        return Color.FromArgb(0xe9967a);
+        return Color.FromArgb(255, Color.FromArgb(0xe9967a));
       if (szColor == "violet")
-        return Color.FromArgb(0xee82ee);
+        return Color.FromArgb(255, Color.FromArgb(0xee82ee));
       if (szColor == "palegoldenrod")
-        return Color.FromArgb(0xeee8aa);
+        return Color.FromArgb(255, Color.FromArgb(0xeee8aa));
       if (szColor == "lightcoral")
-        return Color.FromArgb(0xf08080);
+        return Color.FromArgb(255, Color.FromArgb(0xf08080));
       if (szColor == "khaki")
-        return Color.FromArgb(0xf0e68c);
+        return Color.FromArgb(255, Color.FromArgb(0xf0e68c));
       if (szColor == "aliceblue")
-        return Color.FromArgb(0xf0f8ff);
+        return Color.FromArgb(255, Color.FromArgb(0xf0f8ff));
       if (szColor == "honeydew")
-        return Color.FromArgb(0xf0fff0);
+        return Color.FromArgb(255, Color.FromArgb(0xf0fff0));
       if (szColor == "azure")
-        return Color.FromArgb(0xf0ffff);
+        return Color.FromArgb(255, Color.FromArgb(0xf0ffff));
       if (szColor == "sandybrown")
-        return Color.FromArgb(0xf4a460);
+        return Color.FromArgb(255, Color.FromArgb(0xf4a460));
       if (szColor == "wheat")
-        return Color.FromArgb(0xf5deb3);
+        return Color.FromArgb(255, Color.FromArgb(0xf5deb3));
       if (szColor == "beige")
-        return Color.FromArgb(0xf5f5dc);
+        return Color.FromArgb(255, Color.FromArgb(0xf5f5dc));
       if (szColor == "whitesmoke")
-        return Color.FromArgb(0xf5f5f5);
+        return Color.FromArgb(255, Color.FromArgb(0xf5f5f5));
       if (szColor == "mintcream")
-        return Color.FromArgb(0xf5fffa);
+        return Color.FromArgb(255, Color.FromArgb(0xf5fffa));
       if (szColor == "ghostwhite")
-        return Color.FromArgb(0xf8f8ff);
+        return Color.FromArgb(255, Color.FromArgb(0xf8f8ff));
       if (szColor == "salmon")
-        return Color.FromArgb(0xfa8072);
+        return Color.FromArgb(255, Color.FromArgb(0xfa8072));
       if (szColor == "antiquewhite")
-        return Color.FromArgb(0xfaebd7);
+        return Color.FromArgb(255, Color.FromArgb(0xfaebd7));
       if (szColor == "linen")
-        return Color.FromArgb(0xfaf0e6);
+        return Color.FromArgb(255, Color.FromArgb(0xfaf0e6));
       if (szColor == "lightgoldenrodyellow")
-        return Color.FromArgb(0xfafad2);
+        return Color.FromArgb(255, Color.FromArgb(0xfafad2));
       if (szColor == "oldlace")
-        return Color.FromArgb(0xfdf5e6);
+        return Color.FromArgb(255, Color.FromArgb(0xfdf5e6));
       if (szColor == "red")
-        return Color.FromArgb(0xff0000);
+        return Color.FromArgb(255, Color.FromArgb(0xff0000));
       if (szColor == "fuchsia")
-        return Color.FromArgb(0xff00ff);
+        return Color.FromArgb(255, Color.FromArgb(0xff00ff));
       if (szColor == "magenta")
-        return Color.FromArgb(0xff00ff);
+        return Color.FromArgb(255, Color.FromArgb(0xff00ff));
       if (szColor == "deeppink")
-        return Color.FromArgb(0xff1493);
+        return Color.FromArgb(255, Color.FromArgb(0xff1493));
       if (szColor == "orangered")
-        return Color.FromArgb(0xff4500);
+        return Color.FromArgb(255, Color.FromArgb(0xff4500));
       if (szColor == "tomato")
-        return Color.FromArgb(0xff6347);
+        return Color.FromArgb(255, Color.FromArgb(0xff6347));
       if (szColor == "hotpink")
-        return Color.FromArgb(0xff69b4);
+        return Color.FromArgb(255, Color.FromArgb(0xff69b4));
       if (szColor == "coral")
-        return Color.FromArgb(0xff7f50);
+        return Color.FromArgb(255, Color.FromArgb(0xff7f50));
       if (szColor == "darkorange")
-        return Color.FromArgb(0xff8c00);
+        return Color.FromArgb(255, Color.FromArgb(0xff8c00));
       if (szColor == "lightsalmon")
-        return Color.FromArgb(0xffa07a);
+        return Color.FromArgb(255, Color.FromArgb(0xffa07a));
       if (szColor == "orange")
-        return Color.FromArgb(0xffa500);
+        return Color.FromArgb(255, Color.FromArgb(0xffa500));
       if (szColor == "lightpink")
-        return Color.FromArgb(0xffb6c1);
+        return Color.FromArgb(255, Color.FromArgb(0xffb6c1));
       if (szColor == "pink")
-        return Color.FromArgb(0xffc0cb);
+        return Color.FromArgb(255, Color.FromArgb(0xffc0cb));
       if (szColor == "gold")
-        return Color.FromArgb(0xffd700);
+        return Color.FromArgb(255, Color.FromArgb(0xffd700));
       if (szColor == "peachpuff")
-        return Color.FromArgb(0xffdab9);
+        return Color.FromArgb(255, Color.FromArgb(0xffdab9));
       if (szColor == "navajowhite")
-        return Color.FromArgb(0xffdead);
+        return Color.FromArgb(255, Color.FromArgb(0xffdead));
       if (szColor == "moccasin")
-        return Color.FromArgb(0xffe4b5);
+        return Color.FromArgb(255, Color.FromArgb(0xffe4b5));
       if (szColor == "bisque")
-        return Color.FromArgb(0xffe4c4);
+        return Color.FromArgb(255, Color.FromArgb(0xffe4c4));
       if (szColor == "mistyrose")
-        return Color.FromArgb(0xffe4e1);
+        return Color.FromArgb(255, Color.FromArgb(0xffe4e1));
       if (szColor == "blanchedalmond")
-        return Color.FromArgb(0xffebcd);
+        return Color.FromArgb(255, Color.FromArgb(0xffebcd));
       if (szColor == "papayawhip")
-        return Color.FromArgb(0xffefd5);
+        return Color.FromArgb(255, Color.FromArgb(0xffefd5));
       if (szColor == "lavenderblush")
-        return Color.FromArgb(0xfff0f5);
+        return Color.FromArgb(255, Color.FromArgb(0xfff0f5));
       if (szColor == "seashell")
-        return Color.FromArgb(0xfff5ee);
+        return Color.FromArgb(255, Color.FromArgb(0xfff5ee));
       if (szColor == "cornsilk")
-        return Color.FromArgb(0xfff8dc);
+        return Color.FromArgb(255, Color.FromArgb(0xfff8dc));
       if (szColor == "lemonchiffon")
-        return Color.FromArgb(0xfffacd);
+        return Color.FromArgb(255, Color.FromArgb(0xfffacd));
       if (szColor == "floralwhite")
-        return Color.FromArgb(0xfffaf0);
+        return Color.FromArgb(255, Color.FromArgb(0xfffaf0));
       if (szColor == "snow")
-        return Color.FromArgb(0xfffafa);
+        return Color.FromArgb(255, Color.FromArgb(0xfffafa));
       if (szColor == "yellow")
-        return Color.FromArgb(0xffff00);
+        return Color.FromArgb(255, Color.FromArgb(0xffff00));
       if (szColor == "lightyellow")
-        return Color.FromArgb(0xffffe0);
+        return Color.FromArgb(255, Color.FromArgb(0xffffe0));
       if (szColor == "ivory")
-        return Color.FromArgb(0xfffff0);
+        return Color.FromArgb(255, Color.FromArgb(0xfffff0));
       if (szColor == "white")
-        return Color.FromArgb(0xffffff);
+        return Color.FromArgb(255, Color.FromArgb(0xffffff));
 
-      // Unknown names fall back to opaque black; this differs from the "black" entry, which has
-      // alpha 0, so callers cannot tell an unknown name from a real black by alpha.
+      // Unknown names fall back to opaque black, the same colour as the "black" entry.
       return Color.Black;
     }
     /// <summary>

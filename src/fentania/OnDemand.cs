@@ -328,6 +328,12 @@ namespace fentania
 			Random random = new Random(seed);
 			int sizex = fcity.GetLength( 0 );
 			int sizey = fcity.GetLength( 1 );
+			// Frees the cells of an earlier placement; facility type ids are the only positive codes.
+			for( int j=0; j < sizey; j++ ) {
+				for( int i=0; i < sizex; i++ ) {
+					if ( fcity[i,j] > 0 ) fcity[i,j] = 0;
+				}
+			}
 			
 			ArrayList fvec = new ArrayList();
 			foreach( FuncRegion reg in fregion ) {
@@ -444,6 +450,8 @@ namespace fentania
 					}
 				}
 				if ( ntrial < 0 ) {
+					FuncObject cur = (FuncObject)this.fobjects[0];
+					this.fcity[cur.x,cur.y] = func.icol;
 					break;
 				}
 				this.fcity[xnext,ynext] = func.icol;
