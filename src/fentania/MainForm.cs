@@ -11,6 +11,7 @@ namespace fentania
 		public const int GRID_COUNT = 100;
 		public OnDemand demand;
 		MenuStrip menu;
+		bool running, closing;
 
 		public MainForm()
 		{
@@ -22,7 +23,9 @@ namespace fentania
 			file.DropDownItems.Add( "&Open map...", null, OnOpenMap );
 			file.DropDownItems.Add( "E&xit", null, delegate { Close(); } );
 			ToolStripMenuItem run = new ToolStripMenuItem( "&Run" );
-			run.DropDownItems.Add( "&Optimize", null, OnOptimize );
+			// Runs after the menu has closed: under Mono, a close that comes while a menu
+			// handler's DoEvents loop runs never ends Application.Run.
+			run.DropDownItems.Add( "&Optimize", null, delegate { BeginInvoke( new EventHandler( OnOptimize ) ); } );
 			run.DropDownItems.Add( "&Stop", null, delegate { demand.escape = true; } );
 			menu.Items.Add( file );
 			menu.Items.Add( run );
@@ -56,6 +59,7 @@ namespace fentania
 		void OnOptimize( object sender, EventArgs e )
 		{
 			demand.escape = false;
+			running = true;
 			while( !demand.escape ) {
 				// Moving returns -1 when there is no map or nothing placed yet.
 				if ( demand.Moving( this ) < 0 ) break;
@@ -63,6 +67,8 @@ namespace fentania
 				UpdateTitle();
 				if ( demand.ntrial < 0 ) break;
 			}
+			running = false;
+			if ( closing ) Close();
 		}
 
 		protected override void OnKeyDown( KeyEventArgs e )
@@ -103,6 +109,12 @@ namespace fentania
 		protected override void OnFormClosing( FormClosingEventArgs e )
 		{
 			demand.escape = true;
+			// A close during Optimize waits for its loop to end, then closes again.
+			if ( running ) {
+				closing = true;
+				e.Cancel = true;
+				return;
+			}
 			demand.WriteOnDemandSetting();
 			base.OnFormClosing( e );
 		}
