@@ -152,6 +152,10 @@ namespace Tests
             }
             Assert.Equal( EDGE.StatusSelect, read.roads[ 0 ].status );
             Assert.Equal( -1, read.ReadXml( image + ".missing" ) );
+            Assert.Equal( -1, city.WriteDatabase( Path.Combine( image + ".missing", "city.png" ) ) );
+            File.WriteAllText( image + ".gce", "<GenerativeCity><ConnectionCount>2</Conn" );
+            Assert.Equal( -1, read.ReadDatabase( image ) );
+            File.Delete( image + ".gce" );
         }
     }
 }

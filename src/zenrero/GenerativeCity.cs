@@ -327,10 +327,10 @@ namespace zenrero
             roads.Add( new EDGE( 3, 6 ) );
             roads.Add( new EDGE( 4, 9 ) );
             roads.Add( new EDGE( 5, 10 ) );
-            roads.Add( new EDGE( 7, 11 ) );
+            roads.Add( new EDGE( 7, 10 ) );
             roads.Add( new EDGE( 8, 13 ) );
             roads.Add( new EDGE( 9, 14 ) );
-            roads.Add( new EDGE( 11, 15 ) );
+            roads.Add( new EDGE( 11, 14 ) );
 
             // Costs are filled in only after every junction exists, because EDGE(i, j) leaves cost
             // at Single.MaxValue.
@@ -353,7 +353,7 @@ namespace zenrero
             return this.WriteXml( szFile );
         }
         /// <summary>
-        /// Returns 0 even when writing fails. The error only goes to the console.
+        /// Returns -1 when writing fails, and the error goes to the console.
         /// </summary>
         public int WriteXml( string szFile ) {
             try {
@@ -403,8 +403,9 @@ namespace zenrero
 
                 xw.Close();
             } catch( Exception e ) {
-                Console.WriteLine( "The file could not be read:" );
+                Console.WriteLine( "The file could not be written:" );
                 Console.WriteLine( e.Message );
+                return -1;
             }
 
             return 0;
@@ -415,8 +416,8 @@ namespace zenrero
             return this.ReadXml( szFile );
         }
         public int ReadXml( string szFile ) {
-            // Returns -1 only for a missing file. A file that fails to parse still returns 0,
-            // possibly after part of it has been loaded.
+            // Returns -1 for a missing file, and for a file that fails to parse, possibly after
+            // part of it has been loaded.
             if( !File.Exists( szFile ) ) return -1;
 
             XmlTextReader xr = null;
@@ -429,6 +430,7 @@ namespace zenrero
             } catch( Exception e ) {
                 Console.WriteLine( "The file could not be read:" );
                 Console.WriteLine( e.Message );
+                return -1;
             } finally {
                 if( xr != null ) xr.Close();
             }
