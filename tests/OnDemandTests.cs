@@ -69,23 +69,23 @@ namespace Tests
 		}
 
 		[Fact]
-		public void IsAvailabeNeedsAFreeLotBesideRoadOrWater()
+		public void IsAvailableNeedsAFreeLotBesideRoadOrWater()
 		{
-			Assert.False( new OnDemand().IsAvailabe( 0, 0 ) );
+			Assert.False( new OnDemand().IsAvailable( 0, 0 ) );
 			OnDemand demand = Started();
-			Assert.True( demand.IsAvailabe( 1, 5 ) );		// beside a road column
-			Assert.True( demand.IsAvailabe( 3, 19 ) );		// above the yellow-green strip
-			Assert.True( demand.IsAvailabe( 3, 34 ) );		// above water
-			Assert.False( demand.IsAvailabe( 3, 5 ) );		// free lot among free lots
-			Assert.False( demand.IsAvailabe( 8, 5 ) );		// road itself
+			Assert.True( demand.IsAvailable( 1, 5 ) );		// beside a road column
+			Assert.True( demand.IsAvailable( 3, 19 ) );		// above the yellow-green strip
+			Assert.True( demand.IsAvailable( 3, 34 ) );		// above water
+			Assert.False( demand.IsAvailable( 3, 5 ) );		// free lot among free lots
+			Assert.False( demand.IsAvailable( 8, 5 ) );		// road itself
 			demand.fcity[1,5] = 2;
-			Assert.False( demand.IsAvailabe( 1, 5 ) );		// taken
+			Assert.False( demand.IsAvailable( 1, 5 ) );		// taken
 			demand.fcity = new int[3,1];
 			demand.fcity[1,0] = OnDemand.FLAG_WATER;
-			Assert.True( demand.IsAvailabe( 0, 0 ) );		// edges read as free lots
-			Assert.True( demand.IsAvailabe( 2, 0 ) );
+			Assert.True( demand.IsAvailable( 0, 0 ) );		// edges read as free lots
+			Assert.True( demand.IsAvailable( 2, 0 ) );
 			demand.fcity[1,0] = 0;
-			Assert.False( demand.IsAvailabe( 2, 0 ) );
+			Assert.False( demand.IsAvailable( 2, 0 ) );
 		}
 
 		[Fact]
@@ -98,7 +98,7 @@ namespace Tests
 			foreach( FuncObject func in demand.fobjects ) {
 				Assert.Equal( func.icol, demand.fcity[func.x,func.y] );
 				demand.fcity[func.x,func.y] = 0;
-				Assert.True( demand.IsAvailabe( func.x, func.y ) );
+				Assert.True( demand.IsAvailable( func.x, func.y ) );
 				demand.fcity[func.x,func.y] = func.icol;
 			}
 			Assert.True( demand.evalue > 0 && !double.IsInfinity( demand.evalue ) );

@@ -277,7 +277,7 @@ namespace fentania
 						}
 					}
 					// Index 3 becomes FLAG_ROADSUB and index 2 becomes FLAG_ROAD; both count as
-					// road frontage in IsAvailabe.
+					// road frontage in IsAvailable.
 					if ( icol == 3 ) {
 						this.fcity[i,j] = FLAG_ROADSUB;
 					} else if ( icol == 2 ) {
@@ -292,7 +292,7 @@ namespace fentania
 			return 0;
 		}
 
-		public bool	IsAvailabe( int x, int y )
+		public bool	IsAvailable( int x, int y )
 		{
 			if ( this.fcity == null ) return false;
 			int sizex = fcity.GetLength( 0 );
@@ -343,7 +343,7 @@ namespace fentania
 					int count = 0;
 					// After 100000 failed draws the object is dropped without notice, so fobjects
 					// can hold fewer than the sum of the counts.
-					while( !IsAvailabe( x, y ) ) {
+					while( !IsAvailable( x, y ) ) {
 						x = random.Next( sizex );
 						y = random.Next( sizey );
 						count++;
@@ -440,7 +440,7 @@ namespace fentania
 				ntrial = 0;
 				xnext = random.Next( sizex );
 				ynext = random.Next( sizey );
-				while( !IsAvailabe( xnext, ynext ) ) {
+				while( !IsAvailable( xnext, ynext ) ) {
 					xnext = random.Next( sizex );
 					ynext = random.Next( sizey );
 					ntrial++;
