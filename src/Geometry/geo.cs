@@ -47,7 +47,7 @@ namespace Geometry
     /// </summary>
     public static implicit operator VECTOR2(VECTOR3 d)
     {
-      return new VECTOR2((double)d.x, (double)d.y);
+      return new VECTOR2(d.x, d.y);
     }
 
     //ベクトルの長さを計算

@@ -174,9 +174,7 @@ namespace Viewing
 		/// </summary>
 		public int SetViewParameter()
 		{
-			VECTOR3 p=new VECTOR3(0,0,0);
-
-			p=tp - ep;
+			VECTOR3 p=tp - ep;
 			if (p.x == 0 && p.y == 0)
 			{
 				he = 0;
@@ -257,7 +255,7 @@ namespace Viewing
 		public int RotateViewPoint(int target, double longitude, double latitude)
 		{
 			double pitch, heading, dist, v0;
-			VECTOR3 po = new VECTOR3(0, 0, 0);
+			VECTOR3 po;
 			double RadToDeg = 360.0 / (2.0 * System.Math.PI);
 
             if (target == 0)
@@ -350,12 +348,11 @@ namespace Viewing
 		/// </summary>
 		public int KeepCenterWindow(VECTOR3 dcenter)
 		{
-			VECTOR3 po,pw;
+			VECTOR3 pw;
 			double w2, h2;
 			double x1,x2,y1,y2;
 
-			po = dcenter;
-			TransCoord(po,out pw);
+			TransCoord(dcenter,out pw);
 			w2=Math.Abs(vmax.x - vmin.x)*0.5;
 			h2=Math.Abs(vmax.y - vmin.y)*0.5;
 			x1=pw.x-w2;

@@ -236,9 +236,9 @@ namespace fentania
 			// example, a 400x200 image with gcount 100 gives a 100x50 grid of 4x4 pixel blocks.
 			// Pixels left over past the last whole block are never sampled.
 			if ( Sampling.Width > Sampling.Height ) {
-				bcount = (int)((double)Sampling.Height/(double)Sampling.Width*tcount);
+				bcount = (int)((double)Sampling.Height/Sampling.Width*tcount);
 			} else {
-				tcount = (int)((double)Sampling.Width/(double)Sampling.Height*bcount);
+				tcount = (int)((double)Sampling.Width/Sampling.Height*bcount);
 			}
 		
 			int dx = Sampling.Width/tcount;
@@ -398,7 +398,7 @@ namespace fentania
 			evalue = 0;
 			// Sums |wanted distance - Euclidean distance| over every pair of objects of different
 			// types. For example, wanted 3 and actual 5 adds 2. Lower is better.
-			for(int i=0; i<this.fobjects.Count-0; i++ ) {
+			for(int i=0; i<this.fobjects.Count; i++ ) {
 				FuncObject func = (FuncObject)fobjects[i];
 				// uindex must already cover every icol (see CreateUniqueIndex), otherwise the
 				// lookup fails.

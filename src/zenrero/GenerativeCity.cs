@@ -472,16 +472,13 @@ namespace zenrero
         {
             p = new VECTOR2( 0, 0 );
 
-            string s = buf;
-            string[] words = s.Split( ' ' );
+            string[] words = buf.Split( ' ' );
 
             if( words.Length > 0 ) {
-                string w = words[ 0 ].ToString();
-                p.x = Convert.ToDouble( w );
+                p.x = Convert.ToDouble( words[ 0 ] );
             }
             if( words.Length > 1 ) {
-                string w = words[ 1 ].ToString();
-                p.y = Convert.ToDouble( w );
+                p.y = Convert.ToDouble( words[ 1 ] );
             }
 
             return 0;
