@@ -3,7 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using System.Resources;
 using System.Windows.Forms;
 using System.Xml;
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Geometry;
-using System.Windows.Forms;
 using System.Xml;
 using System.Text;
 
