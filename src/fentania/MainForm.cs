@@ -45,6 +45,8 @@ namespace fentania
 
 		void OnOpenMap( object sender, EventArgs e )
 		{
+			// Neither a new map nor a second Optimize may start inside a running Optimize's loop.
+			if ( running ) return;
 			OpenFileDialog dlg = new OpenFileDialog();
 			dlg.Filter = "Image files|*.png;*.bmp;*.jpg;*.jpeg;*.gif|All files|*.*";
 			if ( dlg.ShowDialog( this ) != DialogResult.OK ) return;
@@ -58,6 +60,7 @@ namespace fentania
 
 		void OnOptimize( object sender, EventArgs e )
 		{
+			if ( running ) return;
 			demand.escape = false;
 			running = true;
 			while( !demand.escape ) {
